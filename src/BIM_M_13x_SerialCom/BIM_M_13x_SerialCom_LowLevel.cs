@@ -163,6 +163,8 @@ namespace BIM_M_13x_SerialCom
             m_rqueue.Clear( );
             m_tqueue.Clear( );
 
+            m_sp.Open( );
+
             m_ExitNow = false;
 
             m_are_rcv.Reset( );
@@ -176,8 +178,6 @@ namespace BIM_M_13x_SerialCom
             m_receiverthread = new Thread( ReceiverThread );
             m_receiverworkingthread = new Thread( ReceiverWorkingThread );
             m_timeoutthread = new Thread( TimeoutThread );
-
-            m_sp.Open( );
 
             m_transmitthread.Start();
             m_receiverthread.Start();
