@@ -314,6 +314,7 @@ namespace BIM_M_13x_SerialCom
                     // remove ack or nack from message
                     Array.Copy( m_rbuff, 1, m_rbuff, 0, m_writepointer - 1 );
                     m_writepointer--;
+                    m_are_trm.Set( );
                 }
                 // is there a message?
                 if( m_writepointer > 0 )
@@ -391,6 +392,8 @@ namespace BIM_M_13x_SerialCom
                                 AddChecksum(ref l_msg);
                                 m_reset = BIM_M_13x_SerialCom_LowLevel_ResetState.reset_conf;
 
+                                m_ack_nack_received = NOTHING;
+
                                 if (m_sp.IsOpen)
                                     m_sp.Write(l_msg, 0, l_msg.Length);
                                 else
@@ -398,8 +401,6 @@ namespace BIM_M_13x_SerialCom
                                     CommunicationError();
                                     return;
                                 }
-
-                                m_ack_nack_received = NOTHING;
 
                                 m_trmstate = BIM_M_13x_SerialCom_LowLevel_TRM_States.wait_for_ack;
                                 StartTimeoutTimer(ACK_TIMEOUT);
@@ -584,7 +585,7 @@ namespace BIM_M_13x_SerialCom
                             // was transmitted corrupted and the other device wants us to resend it
                             m_send_ack_nack = ACK;
                         }
-                        else
+                        else if( m_reset == BIM_M_13x_SerialCom_LowLevel_ResetState.idle )
                         {
                             // this state means, that we are out of sync
                             // set reset to reset the communication protocol
