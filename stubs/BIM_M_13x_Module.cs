@@ -60,7 +60,7 @@ namespace BIM_M_13x_SerialCom
             return head.Concat(tail).ToArray();
         }
 
-        private byte[] Value(Dictionary<int, byte[]> values, int key, int length)
+        private static byte[] Value(Dictionary<int, byte[]> values, int key, int length)
         {
             byte[] value;
             return values.TryGetValue(key, out value) ? value : new byte[length];

@@ -35,8 +35,7 @@ namespace BIM_M_13x_SerialCom.Tests
 
             m_socat = Process.Start(new ProcessStartInfo("socat",
                 "pty,raw,echo=0,link=" + Device(Port) + " pty,raw,echo=0,link=" + Device(Port + 10)) { UseShellExecute = false });
-            for (int i = 0; i < 100 && !(File.Exists(Device(Port)) && File.Exists(Device(Port + 10))); i++)
-                Thread.Sleep(50);
+            Poll.Until(() => File.Exists(Device(Port)) && File.Exists(Device(Port + 10)));
 
             m_module = new SerialPort(Device(Port + 10), 19200, Parity.Even, 8, StopBits.One);
             m_module.ReadTimeout = READ_TIMEOUT;

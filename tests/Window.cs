@@ -73,8 +73,7 @@ namespace BIM_M_13x_SerialCom.Tests
         /// <summary>Waits until the history holds the line.</summary>
         public void WaitFor(string line)
         {
-            for (int i = 0; i < 100 && !History.Contains(line); i++)
-                Thread.Sleep(50);
+            Poll.Until(() => History.Contains(line));
             Assert.Contains(line, History);
         }
 
@@ -82,11 +81,7 @@ namespace BIM_M_13x_SerialCom.Tests
         public string CloseMessageBox()
         {
             Form box = null;
-            for (int i = 0; i < 100 && box == null; i++)
-            {
-                Thread.Sleep(50);
-                box = Do(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != m_form && f.Visible));
-            }
+            Poll.Until(() => (box = Do(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != m_form && f.Visible))) != null);
             Assert.NotNull(box);
             FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             string message = (string)text.GetValue(box);
@@ -109,8 +104,7 @@ namespace BIM_M_13x_SerialCom.Tests
 
         public void WaitForConnectButton(string text)
         {
-            for (int i = 0; i < 100 && TextOf("BTN_Connnect") != text; i++)
-                Thread.Sleep(50);
+            Poll.Until(() => TextOf("BTN_Connnect") == text);
             Assert.Equal(text, TextOf("BTN_Connnect"));
         }
 
@@ -124,6 +118,17 @@ namespace BIM_M_13x_SerialCom.Tests
             });
             Do(() => m_form.Close());
             m_thread.Join();
+        }
+    }
+
+    /// <summary>Waiting for what another thread or process does.</summary>
+    public static class Poll
+    {
+        /// <summary>Waits up to 5 s for the condition; the caller asserts it.</summary>
+        public static void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+                Thread.Sleep(50);
         }
     }
 }
