@@ -75,6 +75,10 @@ namespace BIM_M_13x_SerialCom.Tests
             m_line.Write(bad);
             Assert.Equal(SerialLine.NACK, m_line.ReadByte());
 
+            // more bytes than the longest message, as in one read, are answered with NACK at once
+            m_line.Write(new byte[] { 30 }.Concat(new byte[29]).ToArray());
+            Assert.Equal(SerialLine.NACK, m_line.ReadByte());
+
             byte[] good = SerialLine.Frame(0, 0xA1, 0x05, 0x01);
             m_line.WriteAcknowledged(good);
             m_line.WriteAcknowledged(good);

@@ -47,8 +47,12 @@ namespace BIM_M_13x_SerialCom.Tests
             m_window.Click("BTN_ComObjReadRequest");
             Assert.Equal(SerialLine.Frame(0, 0xA6, 0x05), m_line.Receive());
 
+            // the tab changed by keyboard: Disconnect still closes the connected port
+            m_window.Do(() => m_window.Find<System.Windows.Forms.TabControl>("tbc_SerialCom").SelectedIndex = 1);
             m_window.Click("BTN_Connnect");
             m_window.WaitForConnectButton("Connect");
+            m_line.Write(SerialLine.Frame(0, 0xA1, 0x05, 0x01));
+            Assert.True(m_line.StaysSilent());
         }
 
         [Fact]
@@ -132,8 +136,13 @@ namespace BIM_M_13x_SerialCom.Tests
         [Fact]
         public void GrpAddrReadRequest_ShowsConfirmAndResponseIndication()
         {
-            Connect(GrpAddrTab);
+            // not connected yet: the request is not sent, and the window says so
+            m_window.Do(() => m_window.Find<System.Windows.Forms.TabControl>("tbc_SerialCom").SelectedIndex = 1);
             m_window.Type("TBX_GrpAddrRR", "1234");
+            m_window.Click("BTN_GrpAddrReadRequest");
+            Assert.Equal("Could not send", m_window.CloseMessageBox());
+
+            Connect(GrpAddrTab);
             m_window.Click("BTN_GrpAddrReadRequest");
 
             Assert.Equal(SerialLine.Frame(0, 0xB5, 0x12, 0x34), m_line.Receive());
@@ -185,6 +194,7 @@ namespace BIM_M_13x_SerialCom.Tests
             m_window.Click("BTN_ClearLSBData");
             m_window.Do(() => { });
             Assert.Empty(m_window.History);
+            Assert.Equal("Telegram count: 0", m_window.TextOf("LBL_TelCount"));
         }
 
         [Theory]

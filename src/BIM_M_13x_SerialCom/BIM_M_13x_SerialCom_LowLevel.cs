@@ -535,6 +535,7 @@ namespace BIM_M_13x_SerialCom
                 m_send_ack_nack = NACK;
                 m_sp.DiscardInBuffer();
                 m_writepointer = 0;
+                m_are_trm.Set();
                 return;
             }
 

@@ -392,8 +392,8 @@ namespace BIM_M_13x_SerialCom
             {
                 try
                 {
-                    // Disconnect selected communication object
-                    if (tbc_SerialCom.SelectedTab.Text == "Communication objects")
+                    // Disconnect connected communication object
+                    if (tbc_SerialCom.TabPages[m_activetab].Text == "Communication objects")
                     {
                         m_bsc.Disconnect();
                     }
@@ -417,6 +417,7 @@ namespace BIM_M_13x_SerialCom
         private void BTN_ClearLSBData_Click(object sender, EventArgs e)
         {
             LSB_Data.Items.Clear();
+            LBL_TelCount.Text = "Telegram count: " + LSB_Data.Items.Count.ToString();
         }
 
         private void BIM_M_13x_SerialCom_Form_FormClosing(object sender, FormClosingEventArgs e)
@@ -605,7 +606,10 @@ namespace BIM_M_13x_SerialCom
                 return;
             }
 
-            m_bsg.SendGrpAddrReadRequest(GrpAddr);
+            if (!m_bsg.SendGrpAddrReadRequest(GrpAddr))
+            {
+                ShowErrorBox();
+            }
         }
 
         /// <summary>
