@@ -89,13 +89,22 @@ namespace BIM_M_13x_SerialCom.Tests
             return message;
         }
 
-        /// <summary>Connects on "Linux (Mono)" with the tab of the communication object chosen.</summary>
-        public void Connect(int port, string tab)
+        /// <summary>Chooses the tab as the keyboard does, past the mouse handler that holds a connected tab.</summary>
+        public void SelectTab(string tab)
         {
             Do(() =>
             {
                 TabControl tabs = Find<TabControl>("tbc_SerialCom");
                 tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == tab);
+            });
+        }
+
+        /// <summary>Connects on "Linux (Mono)" with the tab of the communication object chosen.</summary>
+        public void Connect(int port, string tab)
+        {
+            SelectTab(tab);
+            Do(() =>
+            {
                 Find<RadioButton>("RBTN_Linux").Checked = true;
                 Find<ComboBox>("CBX_SerialPort").SelectedIndex = port;
             });

@@ -48,7 +48,7 @@ namespace BIM_M_13x_SerialCom.Tests
             Assert.Equal(SerialLine.Frame(0, 0xA6, 0x05), m_line.Receive());
 
             // the tab changed by keyboard: Disconnect still closes the connected port
-            m_window.Do(() => m_window.Find<System.Windows.Forms.TabControl>("tbc_SerialCom").SelectedIndex = 1);
+            m_window.SelectTab(GrpAddrTab);
             m_window.Click("BTN_Connnect");
             m_window.WaitForConnectButton("Connect");
             m_line.Write(SerialLine.Frame(0, 0xA1, 0x05, 0x01));
@@ -137,7 +137,7 @@ namespace BIM_M_13x_SerialCom.Tests
         public void GrpAddrReadRequest_ShowsConfirmAndResponseIndication()
         {
             // not connected yet: the request is not sent, and the window says so
-            m_window.Do(() => m_window.Find<System.Windows.Forms.TabControl>("tbc_SerialCom").SelectedIndex = 1);
+            m_window.SelectTab(GrpAddrTab);
             m_window.Type("TBX_GrpAddrRR", "1234");
             m_window.Click("BTN_GrpAddrReadRequest");
             Assert.Equal("Could not send", m_window.CloseMessageBox());
