@@ -72,7 +72,7 @@ namespace BIM_M_13x_SerialCom
             this.LBL_TelCount = new System.Windows.Forms.Label();
             this.BTN_ClearLSBData = new System.Windows.Forms.Button();
             this.LSB_Data = new System.Windows.Forms.ListBox();
-            this.BTN_Connnect = new System.Windows.Forms.Button();
+            this.BTN_Connect = new System.Windows.Forms.Button();
             this.CBX_SerialPort = new System.Windows.Forms.ComboBox();
             this.LBL_SerialPort = new System.Windows.Forms.Label();
             this.GRB_System = new System.Windows.Forms.GroupBox();
@@ -557,15 +557,15 @@ namespace BIM_M_13x_SerialCom
             this.LSB_Data.Size = new System.Drawing.Size(664, 264);
             this.LSB_Data.TabIndex = 0;
             // 
-            // BTN_Connnect
+            // BTN_Connect
             // 
-            this.BTN_Connnect.Location = new System.Drawing.Point(149, 16);
-            this.BTN_Connnect.Name = "BTN_Connnect";
-            this.BTN_Connnect.Size = new System.Drawing.Size(78, 33);
-            this.BTN_Connnect.TabIndex = 1;
-            this.BTN_Connnect.Text = "Connect";
-            this.BTN_Connnect.UseVisualStyleBackColor = true;
-            this.BTN_Connnect.Click += new System.EventHandler(this.BTN_Connnect_Click);
+            this.BTN_Connect.Location = new System.Drawing.Point(149, 16);
+            this.BTN_Connect.Name = "BTN_Connect";
+            this.BTN_Connect.Size = new System.Drawing.Size(78, 33);
+            this.BTN_Connect.TabIndex = 1;
+            this.BTN_Connect.Text = "Connect";
+            this.BTN_Connect.UseVisualStyleBackColor = true;
+            this.BTN_Connect.Click += new System.EventHandler(this.BTN_Connect_Click);
             // 
             // CBX_SerialPort
             // 
@@ -635,7 +635,7 @@ namespace BIM_M_13x_SerialCom
             this.Controls.Add(this.GRB_System);
             this.Controls.Add(this.LBL_SerialPort);
             this.Controls.Add(this.CBX_SerialPort);
-            this.Controls.Add(this.BTN_Connnect);
+            this.Controls.Add(this.BTN_Connect);
             this.Controls.Add(this.tbc_SerialCom);
             this.Controls.Add(this.LSB_Data);
             this.Controls.Add(this.BTN_ClearLSBData);
@@ -663,7 +663,7 @@ namespace BIM_M_13x_SerialCom
         private System.Windows.Forms.TabControl tbc_SerialCom;
         private System.Windows.Forms.TabPage tbp_ComObj;
         private System.Windows.Forms.TabPage tbp_GrpAddr;
-        private System.Windows.Forms.Button BTN_Connnect;
+        private System.Windows.Forms.Button BTN_Connect;
         private System.Windows.Forms.ComboBox CBX_SerialPort;
         private System.Windows.Forms.Label LBL_SerialPort;
         private System.Windows.Forms.Button BTN_ClearLSBData;

@@ -355,9 +355,9 @@ namespace BIM_M_13x_SerialCom
         /// <summary>
         /// Click event for "Connect" button
         /// </summary>
-        private void BTN_Connnect_Click(object sender, EventArgs e)
+        private void BTN_Connect_Click(object sender, EventArgs e)
         {
-            if (BTN_Connnect.Text == "Connect")
+            if (BTN_Connect.Text == "Connect")
             {
                 BIM_M_13x_SerialCom_LowLevel.BIM_M_13x_SerialCom_LowLevel_System system;
                 if (RBTN_Windows.Checked)
@@ -385,7 +385,7 @@ namespace BIM_M_13x_SerialCom
                     MessageBox.Show("Error, could not connect!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                BTN_Connnect.Text = "Disconnect";
+                BTN_Connect.Text = "Disconnect";
                 m_activetab = tbc_SerialCom.SelectedIndex;
             }
             else
@@ -407,7 +407,7 @@ namespace BIM_M_13x_SerialCom
                     MessageBox.Show("Error, could not disconnect!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                BTN_Connnect.Text = "Connect";
+                BTN_Connect.Text = "Connect";
             }
         }
 
@@ -652,7 +652,7 @@ namespace BIM_M_13x_SerialCom
 
         private void tbc_SerialCom_MouseDown(object sender, MouseEventArgs e)
         {
-            if (BTN_Connnect.Text != "Connect")
+            if (BTN_Connect.Text != "Connect")
             {
                 tbc_SerialCom.SelectedIndex = m_activetab;
             }

@@ -108,13 +108,13 @@ namespace BIM_M_13x_SerialCom.Tests
                 Find<RadioButton>("RBTN_Linux").Checked = true;
                 Find<ComboBox>("CBX_SerialPort").SelectedIndex = port;
             });
-            Click("BTN_Connnect");
+            Click("BTN_Connect");
         }
 
         public void WaitForConnectButton(string text)
         {
-            Poll.Until(() => TextOf("BTN_Connnect") == text);
-            Assert.Equal(text, TextOf("BTN_Connnect"));
+            Poll.Until(() => TextOf("BTN_Connect") == text);
+            Assert.Equal(text, TextOf("BTN_Connect"));
         }
 
         public void Dispose()

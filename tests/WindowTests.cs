@@ -40,7 +40,7 @@ namespace BIM_M_13x_SerialCom.Tests
         {
             m_window.Connect(SerialLine.PortWithNoDevice, ComObjTab);
             Assert.Equal("Error, could not connect!", m_window.CloseMessageBox());
-            Assert.Equal("Connect", m_window.TextOf("BTN_Connnect"));
+            Assert.Equal("Connect", m_window.TextOf("BTN_Connect"));
 
             Connect(ComObjTab);
             m_window.Type("TBX_ObjNumRR", "5");
@@ -49,7 +49,7 @@ namespace BIM_M_13x_SerialCom.Tests
 
             // the tab changed by keyboard: Disconnect still closes the connected port
             m_window.SelectTab(GrpAddrTab);
-            m_window.Click("BTN_Connnect");
+            m_window.Click("BTN_Connect");
             m_window.WaitForConnectButton("Connect");
             m_line.Write(SerialLine.Frame(0, 0xA1, 0x05, 0x01));
             Assert.True(m_line.StaysSilent());
@@ -171,7 +171,7 @@ namespace BIM_M_13x_SerialCom.Tests
             Connect(ComObjTab);
             m_line.Send(0xA1, 0x05, 0x2A);
             m_window.WaitFor("ComObj Indication (No. 5): 0x2A");
-            m_window.Click("BTN_Connnect");
+            m_window.Click("BTN_Connect");
             m_window.WaitForConnectButton("Connect");
 
             Connect(GrpAddrTab);
