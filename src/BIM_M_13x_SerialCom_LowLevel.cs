@@ -13,7 +13,7 @@ namespace BIM_M_13x_SerialCom
     {
         #region private members for serial communication with module
         private SerialPort m_sp;
-        private byte[] m_rbuff = new byte[ 128 ];           // serial receiving buffer
+        private byte[] m_rbuff = new byte[ RBUFFER_SIZE ];  // serial receiving buffer
         private const int RBUFFER_SIZE = 128;               // length of serial receiving buffer
         private const int ACK_TIMEOUT = 100;                // Acknowledge Timeout is 100ms
         private const int ACK_TIMEOUT_SHORT = 30;           // Acknowledge Timeout during receiving message is 30ms
@@ -238,7 +238,7 @@ namespace BIM_M_13x_SerialCom
             bool success;
 
             byte[] newmsg = new byte[msg.Length + 3];
-            Array.Copy(msg, 0, newmsg, 2, msg.Length);
+            Array.Copy(msg, 0, newmsg, MESSAGE_CMD_POS, msg.Length);
 
             if (!m_ExitNow)
             {
@@ -388,7 +388,7 @@ namespace BIM_M_13x_SerialCom
                             {
                                 // if a reset is required
 
-                                byte[] l_msg = { 4, 0, RESET, 0 };
+                                byte[] l_msg = { MIN_MESSAGE_LENGTH, 0, RESET, 0 };
                                 AddChecksum(ref l_msg);
                                 m_reset = BIM_M_13x_SerialCom_LowLevel_ResetState.reset_conf;
 
@@ -415,8 +415,8 @@ namespace BIM_M_13x_SerialCom
                                 if (m_sp.IsOpen)
                                 {
                                     // set length and sequence counter of the message to transmit
-                                    l_msg[0] = (byte)(l_msg.Length & 0x1F);
-                                    l_msg[1] = m_trmSeqCounter;
+                                    l_msg[MESSAGE_LENGTH_POS] = (byte)(l_msg.Length & 0x1F);
+                                    l_msg[MESSAGE_SEQUCOUNT_POS] = m_trmSeqCounter;
 
                                     AddChecksum( ref l_msg );
 
@@ -541,20 +541,20 @@ namespace BIM_M_13x_SerialCom
 
             if ((m_writepointer > 0))
             {
-                if (m_rbuff[0] < MIN_MESSAGE_LENGTH)
+                if (m_rbuff[MESSAGE_LENGTH_POS] < MIN_MESSAGE_LENGTH)
                 {
                     // invalid length byte
                     // send negative acknowledge and reset serial port
                     m_send_ack_nack = NACK;
                     m_writepointer = 0;
                 }
-                else if (m_writepointer >= (int)m_rbuff[0])
+                else if (m_writepointer >= m_rbuff[MESSAGE_LENGTH_POS])
                 {
                     // message complete
-                    if (CheckChecksum(m_rbuff, 0, m_rbuff[0]))
+                    if (CheckChecksum(m_rbuff, 0, m_rbuff[MESSAGE_LENGTH_POS]))
                     {
                         // checksum is correct
-                        if (m_rbuff[2] == RESET)
+                        if (m_rbuff[MESSAGE_CMD_POS] == RESET)
                         {
                             // reset recognized
                             m_send_ack_nack = ACK;
@@ -565,11 +565,11 @@ namespace BIM_M_13x_SerialCom
                             if (m_trmstate == BIM_M_13x_SerialCom_LowLevel_TRM_States.wait_for_ack)
                                 StartTimeoutTimer(ACK_TIMEOUT_SHORT);
                         }
-                        else if (m_rbuff[1] == m_rcvSeqCounter)
+                        else if (m_rbuff[MESSAGE_SEQUCOUNT_POS] == m_rcvSeqCounter)
                         {
                             // get the message batches and save it to message queue
-                            byte[] msg = new byte[m_rbuff[0] - 3];
-                            Array.Copy(m_rbuff, 2, msg, 0, msg.Length);
+                            byte[] msg = new byte[m_rbuff[MESSAGE_LENGTH_POS] - 3];
+                            Array.Copy(m_rbuff, MESSAGE_CMD_POS, msg, 0, msg.Length);
 
                             m_mut_rcv.WaitOne();
                             m_rqueue.Enqueue(msg);
@@ -580,7 +580,7 @@ namespace BIM_M_13x_SerialCom
                             m_send_ack_nack = ACK;
                             m_rcvSeqCounter++;
                         }
-                        else if( m_rbuff[ 1 ] == (byte)( m_rcvSeqCounter - 1 ) )
+                        else if( m_rbuff[ MESSAGE_SEQUCOUNT_POS ] == (byte)( m_rcvSeqCounter - 1 ) )
                         {
                             // send acknowledge, because message packet + ack/nack of the other device
                             // was transmitted corrupted and the other device wants us to resend it
@@ -595,7 +595,7 @@ namespace BIM_M_13x_SerialCom
 
                         // detected message can now be removed from serial port buffer
                         m_start_receiving = false;
-                        m_writepointer = RemoveMsg(m_rbuff[0], m_writepointer);
+                        m_writepointer = RemoveMsg(m_rbuff[MESSAGE_LENGTH_POS], m_writepointer);
                     }
                     else
                     {
